@@ -474,6 +474,89 @@ namespace PABCExtensions
 	
 	public class PABCExtensionsAttribute : System.Attribute
 	{}
+	
+	public class FileElementSequence<T> : IEnumerable<T>
+	{
+		public PABCSystem.TypedFile aer;
+		
+		public IEnumerator<T> GetEnumerator()
+		{
+			while (!PABCSystem.PABCSystem.Eof(aer))
+			{
+				yield return (T)PABCSystem.PABCSystem.TypedFileRead(aer);
+			}
+		}
+		
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+	}
+	
+	public class FileNameSequence<T> : IEnumerable<T>
+	{
+		public string afa;
+		
+		public IEnumerator<T> GetEnumerator()
+		{
+			PABCSystem.TypedFile f = PABCExtensions.OpenFile<T>(afa);
+			foreach (T x in PABCExtensions.ReadElements<T>(f))
+			{
+				yield return x;
+			}
+			f.Close();
+		}
+		
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+	}
+	
+	public delegate void ArgumentProvider();
+	public delegate void ProviderHandle();
+	public delegate void IndexProvider();
+	public delegate void IndexHandle();
+	
+	public class ArgumentProviderState
+	{
+		public int n;
+		public ArgumentProvider p;
+		
+		public ArgumentProviderState(int n, ArgumentProvider p)
+		{
+			this.n = n;
+			this.p = p;
+		}
+		
+		public void afh()
+		{
+			for (int i = 1; i <= n; i++)
+			{
+				p();
+			}
+		}
+	}
+	
+	public class IndexProviderState
+	{
+		public int n;
+		public IndexProvider p;
+		
+		public IndexProviderState(int n, IndexProvider p)
+		{
+			this.n = n;
+			this.p = p;
+		}
+		
+		public void afl()
+		{
+			for (int i = 1; i <= n; i++)
+			{
+				p();
+			}
+		}
+	}
 }
 namespace PABCExtensions_implementation______
 {
