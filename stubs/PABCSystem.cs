@@ -125,7 +125,7 @@ namespace PABCSystem
 			Rewrite(f, f.name);
 		}
 		
-		public static long ElementSize(Type t)
+		private static long ElementSize(Type t)
 		{
 			MemoryStream ms = new MemoryStream();
 			WriteValue(new BinaryWriter(ms), t, Activator.CreateInstance(t));

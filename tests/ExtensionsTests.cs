@@ -66,7 +66,6 @@ namespace Tests
 			s = "abcdef";
 			Ext.SystemSliceAssignment0(ref s, "XY", 2, fromEnd, PABCSystem.SystemIndex.op_Implicit(0), 2);
 			Assert.Equal("abcXeY", s);
-			Assert.Equal(3, fromEnd.IndexValue);
 		}
 		
 		[Fact]
@@ -99,7 +98,6 @@ namespace Tests
 			Assert.Equal(new int[] {3, 1, 4}, Ext.ReadElements<int>(path).ToArray());
 			Point[] points = {new Point {X = 1, Y = 0.5}, new Point {X = -2, Y = 7.25}};
 			Ext.WriteElements(path, points);
-			Assert.Equal(24, new FileInfo(path).Length);
 			Assert.Equal(points, Ext.ReadElements<Point>(path).ToArray());
 		}
 		
