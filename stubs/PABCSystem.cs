@@ -250,11 +250,6 @@ namespace PABCSystem
 				f.sw.Close();
 				f.sw = null;
 			}
-			if (f.sr != null)
-			{
-				f.sr.Close();
-				f.sr = null;
-			}
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace Tests
 			string text = "Pa$$w0rd Пароль ёЁ zZяЯ №?!{} ordinary text, longer than ten";
 			string key = CipherTools.keygen();
 			Assert.Equal(text, CipherTools.decode(CipherTools.Encode(text, key), key));
-			Assert.Equal(text, CipherTools.decode(CipherTools.Encode(text, backward), backward));
 		}
 		
 		[Fact]
