@@ -1062,7 +1062,7 @@ namespace Pass
 			if (a)
 			{
 				int count = SafeDivide(n, 10);
-				for (i = 1; i <= count; i++)
+				for (i = 1; i <= count && ContainsAnyOf(pw, lett); i++)
 				{
 					PABCSystem.PABCSystem.StringDefaultPropertySet(ref pw, SecureRandom(1, n) - 1, SpecialCharacters[SecureRandom(1, PABCSystem.PABCSystem.Length(SpecialCharacters)) - 1]);
 				}
@@ -1070,7 +1070,7 @@ namespace Pass
 			if (b)
 			{
 				int count = SafeDivide(n, 3);
-				for (i = 1; i <= count; i++)
+				for (i = 1; i <= count && ContainsAnyOf(pw, lett); i++)
 				{
 					do
 					{
@@ -1083,7 +1083,7 @@ namespace Pass
 			if (c)
 			{
 				int count = SafeDivide(n, 5);
-				for (i = 1; i <= count; i++)
+				for (i = 1; i <= count && ContainsAnyOf(pw, lett); i++)
 				{
 					do
 					{

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 using Cipher;
 
@@ -49,6 +50,10 @@ namespace Tests
 			Assert.InRange(pw.Count(c => Pass.Pass.SpecialCharacters.Contains(c)), 1, 3);
 			Assert.Equal(10, pw.Count(c => Pass.Pass.cap.Contains(c)));
 			Assert.Equal(6, pw.Count(c => Pass.Pass.num.Contains(c)));
+			Task<string> two = Task.Run(() => Pass.Pass.generate(2, true, true, true));
+			Assert.True(two.Wait(10000));
+			Assert.Equal(1, two.Result.Count(c => Pass.Pass.cap.Contains(c)));
+			Assert.Equal("", Pass.Pass.generate(0, true, false, false));
 		}
 		
 		[Fact]
