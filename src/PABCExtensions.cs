@@ -1019,6 +1019,7 @@ namespace Pass
 					break;
 				}
 			}
+			PABCSystem.PABCSystem.Close(pws);
 			return Result;
 		}
 		

@@ -250,6 +250,11 @@ namespace PABCSystem
 				f.sw.Close();
 				f.sw = null;
 			}
+			if (f.sr != null)
+			{
+				f.sr.Close();
+				f.sr = null;
+			}
 		}
 	}
 }
