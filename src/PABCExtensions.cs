@@ -407,7 +407,7 @@ namespace PABCExtensions
 		{
 			IEnumerable<T> Result = new FileElementSequence<T>()
 			{
-				aer = Self
+				File = Self
 			};
 			return Result;
 		}
@@ -423,7 +423,7 @@ namespace PABCExtensions
 		{
 			IEnumerable<T> Result = new FileNameSequence<T>()
 			{
-				afa = fname
+				FileName = fname
 			};
 			return Result;
 		}
@@ -450,7 +450,7 @@ namespace PABCExtensions
 		{
 			ProviderHandle Result = default(ProviderHandle);
 			ArgumentProviderState state = new ArgumentProviderState(n, p);
-			Result = new ProviderHandle(state.afh);
+			Result = new ProviderHandle(state.Repeat);
 			return Result;
 		}
 		
@@ -458,7 +458,7 @@ namespace PABCExtensions
 		{
 			IndexHandle Result = default(IndexHandle);
 			IndexProviderState state = new IndexProviderState(n, p);
-			Result = new IndexHandle(state.afl);
+			Result = new IndexHandle(state.Repeat);
 			return Result;
 		}
 		
@@ -477,13 +477,13 @@ namespace PABCExtensions
 	
 	public class FileElementSequence<T> : IEnumerable<T>
 	{
-		public PABCSystem.TypedFile aer;
+		public PABCSystem.TypedFile File;
 		
 		public IEnumerator<T> GetEnumerator()
 		{
-			while (!PABCSystem.PABCSystem.Eof(aer))
+			while (!PABCSystem.PABCSystem.Eof(File))
 			{
-				yield return (T)PABCSystem.PABCSystem.TypedFileRead(aer);
+				yield return (T)PABCSystem.PABCSystem.TypedFileRead(File);
 			}
 		}
 		
@@ -495,11 +495,11 @@ namespace PABCExtensions
 	
 	public class FileNameSequence<T> : IEnumerable<T>
 	{
-		public string afa;
+		public string FileName;
 		
 		public IEnumerator<T> GetEnumerator()
 		{
-			PABCSystem.TypedFile f = PABCExtensions.OpenFile<T>(afa);
+			PABCSystem.TypedFile f = PABCExtensions.OpenFile<T>(FileName);
 			foreach (T x in PABCExtensions.ReadElements<T>(f))
 			{
 				yield return x;
@@ -529,7 +529,7 @@ namespace PABCExtensions
 			this.p = p;
 		}
 		
-		public void afh()
+		public void Repeat()
 		{
 			for (int i = 1; i <= n; i++)
 			{
@@ -549,7 +549,7 @@ namespace PABCExtensions
 			this.p = p;
 		}
 		
-		public void afl()
+		public void Repeat()
 		{
 			for (int i = 1; i <= n; i++)
 			{
