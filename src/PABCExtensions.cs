@@ -903,11 +903,11 @@ namespace Cipher
 	public class CipherAttribute : System.Attribute
 	{}
 }
-namespace ucm_implementation______
+namespace Cipher_implementation______
 {
 	
 	[CipherImplementationAttribute]
-	public class ucm_implementation______
+	public class Cipher_implementation______
 	{
 		
 		public static void EnsureLoaded()
