@@ -177,7 +177,7 @@ namespace PABCExtensions
 		
 		public static void SystemSliceAssignment(ref string Self, string rightValue, int situation, int from, int to, int step=1)
 		{
-			SystemSliceAssignmentStringImpl(ref Self, rightValue, situation, PABCSystem.SystemIndex.op_Implicit(from), PABCSystem.SystemIndex.op_Implicit(to), step, 1);
+			SystemSliceAssignmentStringImpl(ref Self, rightValue, situation, from, to, step, 1);
 		}
 		
 		public static void SystemSliceAssignment(ref string Self, string rightValue, int situation, PABCSystem.SystemIndex from, PABCSystem.SystemIndex to, int step=1)
@@ -195,7 +195,7 @@ namespace PABCExtensions
 		
 		public static void SystemSliceAssignment0(ref string Self, string rightValue, int situation, int from, int to, int step=1)
 		{
-			SystemSliceAssignmentStringImpl(ref Self, rightValue, situation, PABCSystem.SystemIndex.op_Implicit(from), PABCSystem.SystemIndex.op_Implicit(to), step, 0);
+			SystemSliceAssignmentStringImpl(ref Self, rightValue, situation, from, to, step, 0);
 		}
 		
 		public static void SystemSliceAssignment0(ref string Self, string rightValue, int situation, PABCSystem.SystemIndex from, PABCSystem.SystemIndex to, int step=1)

@@ -12,7 +12,7 @@ namespace PABCSystem
 		public int IndexValue;
 		public bool IsInverted;
 		
-		public static SystemIndex op_Implicit(int i)
+		public static implicit operator SystemIndex(int i)
 		{
 			SystemIndex Result = default(SystemIndex);
 			Result.IndexValue = i;

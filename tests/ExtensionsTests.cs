@@ -58,13 +58,13 @@ namespace Tests
 			s = "abcdef";
 			Ext.SystemSliceAssignment(ref s, "XY", 0, 5, 3, -1);
 			Assert.Equal("abcYXf", s);
-			PABCSystem.SystemIndex fromEnd = PABCSystem.SystemIndex.op_Implicit(3);
+			PABCSystem.SystemIndex fromEnd = 3;
 			fromEnd.IsInverted = true;
 			s = "abcdef";
-			Ext.SystemSliceAssignment(ref s, "XYZ", 2, fromEnd, PABCSystem.SystemIndex.op_Implicit(0));
+			Ext.SystemSliceAssignment(ref s, "XYZ", 2, fromEnd, 0);
 			Assert.Equal("abcXYZ", s);
 			s = "abcdef";
-			Ext.SystemSliceAssignment0(ref s, "XY", 2, fromEnd, PABCSystem.SystemIndex.op_Implicit(0), 2);
+			Ext.SystemSliceAssignment0(ref s, "XY", 2, fromEnd, 0, 2);
 			Assert.Equal("abcXeY", s);
 		}
 		
