@@ -24,10 +24,10 @@ namespace PABCExtensions
 		public static string GetCurrentLocale()
 		{
 			string Result = "";
-			object obj1;
-			if (PABCSystem.PABCSystem.__CONFIG__.TryGetValue("locale", out obj1))
+			object value;
+			if (PABCSystem.PABCSystem.__CONFIG__.TryGetValue("locale", out value))
 			{
-				Result = (obj1 as string);
+				Result = (value as string);
 			}
 			else
 			{
@@ -42,7 +42,7 @@ namespace PABCExtensions
 			string locale = GetCurrentLocale();
 			string[] msgs = message.Split(new string[] {
 			"!!"}, StringSplitOptions.None);
-			if (locale == "en" && ((System.Array)msgs).Length > 1)
+			if (locale == "en" && msgs.Length > 1)
 			{
 				Result = msgs[1];
 			}
@@ -71,9 +71,8 @@ namespace PABCExtensions
 					}
 					case 3: 
 					{
-						Tuple<int, int> bounds = Tuple.Create<int, int>(0, Len);
-						from = bounds.Item1;
-						to = bounds.Item2;
+						from = 0;
+						to = Len;
 						break;
 					}
 				}
@@ -94,9 +93,8 @@ namespace PABCExtensions
 					}
 					case 3: 
 					{
-						Tuple<int, int> bounds = Tuple.Create<int, int>(Len - 1, -1);
-						from = bounds.Item1;
-						to = bounds.Item2;
+						from = Len - 1;
+						to = -1;
 						break;
 					}
 				}
