@@ -1049,7 +1049,7 @@ namespace Pass
 			return Result;
 		}
 		
-		public static string generate(int n, bool a, bool b, bool c)
+		public static string generate(int n, bool specials, bool capitals, bool digits)
 		{
 			string Result = "";
 			int i, k;
@@ -1058,7 +1058,7 @@ namespace Pass
 			{
 				pw += char.ToString(lett[SecureRandom(1, PABCSystem.PABCSystem.Length(lett)) - 1]);
 			}
-			if (a)
+			if (specials)
 			{
 				int count = SafeDivide(n, 10);
 				for (i = 1; i <= count && ContainsAnyOf(pw, lett); i++)
@@ -1066,7 +1066,7 @@ namespace Pass
 					PABCSystem.PABCSystem.StringDefaultPropertySet(ref pw, SecureRandom(1, n) - 1, SpecialCharacters[SecureRandom(1, PABCSystem.PABCSystem.Length(SpecialCharacters)) - 1]);
 				}
 			}
-			if (b)
+			if (capitals)
 			{
 				int count = SafeDivide(n, 3);
 				for (i = 1; i <= count && ContainsAnyOf(pw, lett); i++)
@@ -1079,7 +1079,7 @@ namespace Pass
 					PABCSystem.PABCSystem.StringDefaultPropertySet(ref pw, k - 1, cap[SecureRandom(1, PABCSystem.PABCSystem.Length(cap)) - 1]);
 				}
 			}
-			if (c)
+			if (digits)
 			{
 				int count = SafeDivide(n, 5);
 				for (i = 1; i <= count && ContainsAnyOf(pw, lett); i++)

@@ -28,10 +28,10 @@ namespace Passwords
 			}
 			else
 			{
-				bool a = Ask("Special characters (y/n): ") == "y";
-				bool b = Ask("Capital letters (y/n): ") == "y";
-				bool c = Ask("Digits (y/n): ") == "y";
-				Console.WriteLine(Pass.Pass.generate(n, a, b, c));
+				bool specials = Ask("Special characters (y/n): ") == "y";
+				bool capitals = Ask("Capital letters (y/n): ") == "y";
+				bool digits = Ask("Digits (y/n): ") == "y";
+				Console.WriteLine(Pass.Pass.generate(n, specials, capitals, digits));
 			}
 		}
 		
